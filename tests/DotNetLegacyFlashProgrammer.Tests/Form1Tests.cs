@@ -1,0 +1,55 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace DotNetLegacyFlashProgrammer.Tests
+{
+    public class Form1Tests
+    {
+        [Fact]
+        public void StartsAndWaitsToProgram()
+        {
+            Ui.Run(() =>
+            {
+                var form = Ui.StartForm1();
+                Assert.Equal("IXTADOR Legacy Flash Programmer  V1.00", form.Text);
+                Ui.WaitFor(() => Ui.Status(form) == "Waiting to Program Target...");
+            });
+        }
+
+        [Fact]
+        public void ChoosingATargetEnablesThePortControls()
+        {
+            Ui.Run(() =>
+            {
+                var form = Ui.StartForm1();
+                Ui.Get<ComboBox>(form, "SelectBoardDropDown").SelectedIndex = 3;
+                Assert.True(Ui.Get<ComboBox>(form, "SpCombo").Enabled);
+                Assert.True(Ui.Get<Button>(form, "FindPortsButton").Enabled);
+                Assert.True(Ui.Get<Button>(form, "ShowTextFileButton").Enabled);
+            });
+        }
+
+        [Fact]
+        public void IDontKnowPutsTheTargetChosenByPictureIntoTheDropDown()
+        {
+            Ui.Run(() =>
+            {
+                var form = Ui.StartForm1();
+                Ui.Get<Button>(form, "SelectTargetButton").PerformClick();
+                var select = Application.OpenForms.OfType<SelectTarget>().Single();
+                var targets = Ui.Get<ComboBox>(select, "TargetDropDown");
+                targets.SelectedItem = "Series 2000 Topdry";
+                Assert.NotNull(Ui.Get<PictureBox>(select, "FrontPictureBox").Image);
+
+                var boards = Ui.Get<ComboBox>(form, "SelectBoardDropDown");
+                Ui.WaitFor(() => boards.SelectedIndex == 5);
+                Assert.Equal("Series 2000 Topdry", boards.Text);
+
+                Ui.Get<Button>(select, "OkButton").PerformClick();
+                Assert.True(Form1.TargetSelectionComplete);
+                Assert.DoesNotContain(select, Application.OpenForms.Cast<Form>());
+            });
+        }
+    }
+}
