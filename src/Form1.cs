@@ -524,6 +524,8 @@ namespace DotNetLegacyFlashProgrammer
                     sp.DiscardInBuffer();
                     sp.Write(flashEraseCommand, 0, 5);
 
+                    // An earlier download left the packet count as the maximum.
+                    ProgressBar.Maximum = 100;
                     ProgressBar.Value = 0;
                     ProgressBar.Visible = true;
                     

@@ -58,6 +58,29 @@ namespace DotNetLegacyFlashProgrammer.Tests
             }
         }
 
+        // Runs the action and gives the first modal window that it opens (a message box or the file
+        // dialog) to answer, as a user would.
+        public static void Answering(Action<Form> answer, Action action)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (dialog == null) return;
+                timer.Stop();
+                answer(dialog);
+            };
+            timer.Start();
+            action();
+            timer.Dispose();
+        }
+
+        public static void ChooseFile(Form fileDialog, string path)
+        {
+            fileDialog.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            fileDialog.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+        }
+
         public static T Get<T>(object owner, string field)
         {
             return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
