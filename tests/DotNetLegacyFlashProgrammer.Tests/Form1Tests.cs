@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -49,6 +50,32 @@ namespace DotNetLegacyFlashProgrammer.Tests
                 Ui.Get<Button>(select, "OkButton").PerformClick();
                 Assert.True(Form1.TargetSelectionComplete);
                 Assert.DoesNotContain(select, Application.OpenForms.Cast<Form>());
+            });
+        }
+    
+        [Fact]
+        public void ShowChangeHistoryListsTheTargetsFile()
+        {
+            Ui.Run(() =>
+            {
+                var form = Ui.StartForm1();
+                var boards = Ui.Get<ComboBox>(form, "SelectBoardDropDown");
+                boards.SelectedIndex = 6;
+                Ui.Get<Button>(form, "ShowTextFileButton").PerformClick();
+                var history = Application.OpenForms.Cast<Form>().Single(f => f != form);
+                Assert.Equal(new object[] { "Network Portable firmware (Fan/Heater, Display and IO), version 119" },
+                    history.Controls.OfType<ListBox>().Single().Items.Cast<object>());
+                history.Dispose();
+
+                // The file is looked up in the working directory of the moment the target is chosen.
+                var installFolder = Directory.GetCurrentDirectory();
+                Directory.SetCurrentDirectory(Path.GetTempPath());
+                try { boards.SelectedIndex = 5; }
+                finally { Directory.SetCurrentDirectory(installFolder); }
+                string message = null;
+                Ui.Answering(box => { message = Ui.Get<string>(box, "msgbox_text"); box.Close(); },
+                    Ui.Get<Button>(form, "ShowTextFileButton").PerformClick);
+                Assert.StartsWith("Could not open: " + Path.GetTempPath().TrimEnd('/'), message);
             });
         }
     }
