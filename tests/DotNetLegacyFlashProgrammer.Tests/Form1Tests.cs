@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -76,6 +77,21 @@ namespace DotNetLegacyFlashProgrammer.Tests
                 Ui.Answering(box => { message = Ui.Get<string>(box, "msgbox_text"); box.Close(); },
                     Ui.Get<Button>(form, "ShowTextFileButton").PerformClick);
                 Assert.StartsWith("Could not open: " + Path.GetTempPath().TrimEnd('/'), message);
+            });
+        }
+    
+        [Fact]
+        public void WebSiteLinkStartsTheRegisteredBrowserWithTheVendorPage()
+        {
+            Ui.Run(() =>
+            {
+                File.Delete("browser.log");
+                var form = Ui.StartForm1();
+                var link = Ui.Get<LinkLabel>(form, "IxtadorLink");
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+                Ui.WaitFor(() => File.Exists("browser.log"));
+                Assert.Equal("http://www.vendor.example/progs/index.html", File.ReadAllText("browser.log").Trim());
             });
         }
     }
