@@ -345,10 +345,9 @@ namespace DotNetLegacyFlashProgrammer
             ft.Unused3 = fileData[i++];
             ft.CheckSumAdder = fileData[i++];
             UInt16 checkSum = 0;
-            // This sum covers bytes 55 to 67 and leaves out the IdNumber byte at 54. It can
-            // therefore differ from the validity sum in FileButton_Click, which starts at 54. At
-            // most 13 * 255 = 3315, so UInt16 cannot overflow.
-            for (i = 55; i < 68; i++ )
+            // This sum covers the table's bytes 54 to 67, as the validity sum in FileButton_Click
+            // does. At most 14 * 255 = 3570, so UInt16 cannot overflow.
+            for (i = 54; i < 68; i++ )
                 checkSum +=  fileData[i];
             ft.CheckSum = (byte)(checkSum & 0xff);
             ftGrid.SelectedObject = ft;

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -133,6 +134,32 @@ namespace DotNetLegacyFlashProgrammer.Tests
                     Ui.WaitFor(() => DateTime.Now > ticked);
                     Assert.Equal("Flash table is invalid", Ui.Status(form));
                     Assert.False(Ui.Get<Button>(form, "ProgramButton").Enabled);
+                }
+            });
+        }
+
+        [Fact]
+        public void ClickingTheFileBoxShowsTheFlashTable()
+        {
+            Ui.Run(() =>
+            {
+                using (new Board())
+                {
+                    var form = StartWithPort();
+                    var bin = MakeBin(300, 299, 0xB2);
+                    LoadFile(form, bin);
+                    var box = Ui.Get<TextBox>(form, "FileTextBox");
+                    typeof(TextBox).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(box, new object[] { EventArgs.Empty });
+                    var window = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Flash Table");
+                    var table = (FlashTable)window.Controls.OfType<PropertyGrid>().Single().SelectedObject;
+                    var data = File.ReadAllBytes(bin);
+                    Assert.Equal(data[54], table.IdNumber);
+                    Assert.Equal(data[59], table.LastByteHigh);
+                    Assert.Equal(data[60], table.LastByteLow);
+                    Assert.Equal(0xB2, table.BaudRateLow);
+                    Assert.Equal(data[67], table.CheckSumAdder);
+                    Assert.Equal(0x55, table.CheckSum);
                 }
             });
         }
