@@ -123,20 +123,26 @@ namespace DotNetLegacyFlashProgrammer
             int i;
             byte baudRate = 0;
             openFileDialog.Filter = "Bin Files (*.bin)|*.bin";
-            openFileDialog.ShowDialog();
+            if (openFileDialog.ShowDialog() != DialogResult.OK)
+            {
+                return; // cancelled: the file loaded before stays
+            }
             FileTextBox.Text = openFileDialog.FileName;
 
-            
+            // Nothing of an earlier file is kept, so a file that can't be read leaves only zeros,
+            // which fail the table check.
+            Array.Clear(fileData, 0, fileData.Length);
             try
             {
                 fs = new FileStream (openFileDialog.FileName, FileMode.Open, FileAccess.Read);
                 // A file longer than 131072 bytes is cut off. Bytes past the end of a shorter file
-                // keep whatever an earlier file left in fileData.
+                // are zero.
                 bytesReadLabel.Text  = fs.Read (fileData, 0, fileData.Length ).ToString () + " Bytes Read";
                 fs.Close();
             }
             catch
             {
+                MessageBox.Show("Could not open: " + openFileDialog.FileName);
             }
 
 
@@ -178,6 +184,7 @@ namespace DotNetLegacyFlashProgrammer
             {
                 programmingState = STATE_FLASH_TABLE_BAD ;
                 StatusLabel.Text = "Flash table is invalid";
+                ProgramButton.Enabled = false; // an earlier valid file enabled it
             }
         }
 
@@ -223,8 +230,8 @@ namespace DotNetLegacyFlashProgrammer
                     break;
 
                 case STATE_FLASH_TABLE_OK:
-                    // This is the only place the button is enabled, and nothing in this form
-                    // disables it again.
+                    // This is the only place the button is enabled. Loading a file with a bad
+                    // table disables it again.
                     ProgramButton.Enabled = true;
                     break;
 
@@ -449,6 +456,8 @@ namespace DotNetLegacyFlashProgrammer
             }
             else
             {
+                // Programming stops before the box, so the ticks while it is open don't show more.
+                programmingState = STATE_NOT_STARTED;
                 MessageBox.Show("Serial port did not open.  Trying to send constant frequency to serial port. Cycle power & retry.");
             }
         }
@@ -646,6 +655,13 @@ namespace DotNetLegacyFlashProgrammer
                     {
                         programmingState = STATE_CHECKSUM_OK;
                     }
+                    else
+                    {
+                        // The download failed. Programming stops before the box, so the ticks while
+                        // it is open don't read again.
+                        programmingState = STATE_NOT_STARTED;
+                        MessageBox.Show("CheckSum error.  Cycle power & retry.");
+                    }
                 }
             }
         }
@@ -670,6 +686,7 @@ namespace DotNetLegacyFlashProgrammer
 
             // Get the path for IE browser
             string browserPath = (string)browserKey.GetValue(null, null);
+            browserKey.Close();
             // Returns the text between the first pair of double quotes, so the registry command
             // must begin with a quoted path.
             return browserPath.Split('"')[1];                   // End of Found on Web
@@ -813,12 +830,13 @@ namespace DotNetLegacyFlashProgrammer
                 try
                 {
 
-                    StreamReader sr = new StreamReader(TextFileName);
-
-                    while (!sr.EndOfStream)
+                    using (StreamReader sr = new StreamReader(TextFileName))
                     {
-                        string line = sr.ReadLine();
-                        textFileListBox.Items.Add(line);
+                        while (!sr.EndOfStream)
+                        {
+                            string line = sr.ReadLine();
+                            textFileListBox.Items.Add(line);
+                        }
                     }
                     //Add the listbox to the child form's control array. 
                     fm.Controls.Add(textFileListBox);

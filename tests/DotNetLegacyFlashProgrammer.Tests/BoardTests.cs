@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
@@ -60,9 +61,25 @@ namespace DotNetLegacyFlashProgrammer.Tests
             return form;
         }
 
-        static void LoadFile(Form1 form, string path)
+        // Chooses the file in the file dialog, or cancels it when path is null. Gives the text of a
+        // message box that loading shows, or null.
+        static string LoadFile(Form1 form, string path)
         {
-            Ui.Answering(dialog => Ui.ChooseFile(dialog, path), Ui.Get<Button>(form, "FileButton").PerformClick);
+            string message = null;
+            Ui.Answering(dialog =>
+            {
+                if (dialog.Controls.OfType<Button>().Any(b => b.Text == "Open"))
+                {
+                    if (path == null) dialog.Controls.OfType<Button>().Single(b => b.Text == "Cancel").PerformClick();
+                    else Ui.ChooseFile(dialog, path);
+                }
+                else
+                {
+                    message = Ui.Get<string>(dialog, "msgbox_text");
+                    dialog.Close();
+                }
+            }, Ui.Get<Button>(form, "FileButton").PerformClick);
+            return message;
         }
 
         [Fact]
@@ -121,11 +138,23 @@ namespace DotNetLegacyFlashProgrammer.Tests
                 using (new Board())
                 {
                     var form = StartWithPort();
+                    // Cancelling the dialog loads nothing.
+                    Assert.Null(LoadFile(form, null));
+                    Assert.Equal("None Selected", Ui.Get<TextBox>(form, "FileTextBox").Text);
+
                     LoadFile(form, MakeBin(300, 299, 0x64));
                     Assert.Equal("Flash table is valid", Ui.Status(form));
                     Assert.Equal("300 Bytes Read", Ui.Get<Label>(form, "bytesReadLabel").Text);
                     Assert.Equal(2400, Ui.Get<SerialPort>(form, "sp").BaudRate);
                     Ui.WaitFor(() => Ui.Get<Button>(form, "ProgramButton").Enabled);
+
+                    // A file that another program holds open can't be read. Nothing of the file
+                    // loaded before is checked or can be programmed in its place.
+                    var held = MakeBin(300, 299, 0x64);
+                    using (new FileStream(held, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                        Assert.Equal("Could not open: " + held, LoadFile(form, held));
+                    Assert.Equal("Flash table is invalid", Ui.Status(form));
+                    Assert.False(Ui.Get<Button>(form, "ProgramButton").Enabled);
                     form.Dispose();
 
                     form = StartWithPort();
@@ -184,6 +213,58 @@ namespace DotNetLegacyFlashProgrammer.Tests
                         Ui.WaitFor(() => Ui.Status(form) == "Download Complete and OK", 30);
                         Assert.Equal(File.ReadAllBytes(bin).Take(600), File.ReadAllBytes(Board.Port + ".flash"));
                     }
+                }
+            });
+        }
+
+        [Fact]
+        public void ACheckSumFromTheBoardThatDiffersEndsTheDownloadWithAnError()
+        {
+            Ui.Run(() =>
+            {
+                using (new Board())
+                {
+                    var form = StartWithPort();
+                    LoadFile(form, MakeBin(700, 599, 0x00));
+                    var program = Ui.Get<Button>(form, "ProgramButton");
+                    Ui.WaitFor(() => program.Enabled);
+                    Ui.Answering(box => box.Close(), program.PerformClick);
+                    Ui.WaitFor(() => Ui.Status(form) == "Programming Target", 10);
+                    // A byte of line noise before the last packet: the board sums it in place of
+                    // the file's last byte, 0x64.
+                    Ui.Get<SerialPort>(form, "sp").Write(new byte[] { 0 }, 0, 1);
+                    string message = null;
+                    Ui.Answering(box => { message = Ui.Get<string>(box, "msgbox_text"); box.Close(); },
+                        () => Ui.WaitFor(() => message != null, 10));
+                    Assert.Equal("CheckSum error.  Cycle power & retry.", message);
+                    Ui.WaitFor(() => Ui.Status(form) == "Waiting to Program Target...");
+                }
+            });
+        }
+
+        [Fact]
+        public void ProgrammingWithThePortClosedSaysSoOnce()
+        {
+            Ui.Run(() =>
+            {
+                using (new Board())
+                {
+                    var form = StartWithPort();
+                    LoadFile(form, MakeBin(300, 299, 0x64));
+                    var program = Ui.Get<Button>(form, "ProgramButton");
+                    Ui.WaitFor(() => program.Enabled);
+                    // Finding ports again leaves the port closed.
+                    Ui.Get<Button>(form, "FindPortsButton").PerformClick();
+                    var messages = new List<string>();
+                    Ui.Answering(box => { messages.Add(Ui.Get<string>(box, "msgbox_text")); box.Close(); }, () =>
+                    {
+                        program.PerformClick();
+                        var end = DateTime.Now.AddSeconds(2);
+                        Ui.WaitFor(() => DateTime.Now > end);
+                    });
+                    Assert.Equal(new[] { "Connect cables.  Apply power.",
+                        "Serial port did not open.  Trying to send constant frequency to serial port. Cycle power & retry." },
+                        messages);
                 }
             });
         }

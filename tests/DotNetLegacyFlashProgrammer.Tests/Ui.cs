@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -58,21 +59,22 @@ namespace DotNetLegacyFlashProgrammer.Tests
             }
         }
 
-        // Runs the action and gives the first modal window that it opens (a message box or the file
-        // dialog) to answer, as a user would.
+        // Runs the action and gives each modal window that it opens (a message box or the file
+        // dialog) to answer once, as a user would.
         public static void Answering(Action<Form> answer, Action action)
         {
+            var answered = new HashSet<Form>();
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
             {
-                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && !answered.Contains(f));
                 if (dialog == null) return;
-                timer.Stop();
+                answered.Add(dialog);
                 answer(dialog);
             };
             timer.Start();
-            action();
-            timer.Dispose();
+            try { action(); }
+            finally { timer.Dispose(); }
         }
 
         public static void ChooseFile(Form fileDialog, string path)
