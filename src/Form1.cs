@@ -64,7 +64,7 @@ namespace DotNetLegacyFlashProgrammer
         // private class vars
         private int FileOffset;
         private UInt32 FileCheckSum ;
-        private byte programmingState = 0;
+        private byte programmingState = STATE_NOT_STARTED;
         string[] PortNames;
         string PortName; // the chosen port
         private byte[] fileData = new byte [ 131072 ]; // 128K limit
