@@ -121,7 +121,6 @@ namespace DotNetLegacyFlashProgrammer
             FileStream fs;
             int checkSum = 0;
             int i;
-            byte baudRate = 0;
             openFileDialog.Filter = "Bin Files (*.bin)|*.bin";
             if (openFileDialog.ShowDialog() != DialogResult.OK)
             {
@@ -150,7 +149,7 @@ namespace DotNetLegacyFlashProgrammer
             // their sum is 0x55. For example, a sum of 0x0355 passes and 0x0356 fails.
             for (i = 54; i < 68; i++)
             {
-                checkSum  += (int) fileData[i];  // calc checksum
+                checkSum  += fileData[i];  // calc checksum
             }
 
             if ((checkSum & 0xff) == 0x55)
@@ -159,9 +158,7 @@ namespace DotNetLegacyFlashProgrammer
                 StatusLabel.Text = "Flash table is valid";
                 // Byte 62 is the BaudRateLow field of the table. Any value not listed selects
                 // 9600.
-                baudRate = fileData[62];
-
-                switch (baudRate)
+                switch (fileData[62])
                 {
                     case 0x64: // 2400 baud
                         sp.BaudRate = 2400;
@@ -669,10 +666,9 @@ namespace DotNetLegacyFlashProgrammer
             LinkLabelLinkClickedEventArgs e)
         {
 
-            GetDefaultBrowserPath();
             System.Diagnostics.Process p;
             p = new System.Diagnostics.Process();
-            p.StartInfo.FileName = (GetDefaultBrowserPath());
+            p.StartInfo.FileName = GetDefaultBrowserPath();
             p.StartInfo.Arguments = "http://www.vendor.example/progs/index.html";
             p.Start();
 
